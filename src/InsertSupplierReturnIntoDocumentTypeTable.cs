@@ -1,0 +1,20 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+
+#nullable disable
+
+namespace Migrations.Sqlite.Data.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250521093751_InsertSupplierReturnIntoDocumentTypeTable")]
+    public partial class InsertSupplierReturnIntoDocumentTypeTable : Migration
+    {
+        /// <summary>
+        /// EF Core creates migrations by reflection, so this class needs a public parameterless
+        /// constructor to be found and run during upgrade.
+        /// </summary>
+        public InsertSupplierReturnIntoDocumentTypeTable() { }
+    }
+}

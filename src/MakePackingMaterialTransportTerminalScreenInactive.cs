@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
+using Microsoft.EntityFrameworkCore;
+using Shared.Data;
+
+#nullable disable
+
+namespace Migrations.Sqlite.Data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250527091322_MakePackingMaterialTransportTerminalScreenInactive")]
+    public partial class MakePackingMaterialTransportTerminalScreenInactive : Migration
+    {
+    }
+}
