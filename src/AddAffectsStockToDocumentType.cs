@@ -10,5 +10,21 @@ namespace Migrations.Sqlite.Data.Migrations
     /// <inheritdoc />
     public partial class AddAffectsStockToDocumentType : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<bool>(
+                name: "AffectsStock",
+                table: "DocumentType",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(name: "AffectsStock", table: "DocumentType");
+        }
     }
 }

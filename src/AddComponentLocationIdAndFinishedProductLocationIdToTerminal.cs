@@ -2,6 +2,7 @@
 
 namespace Migrations.Sqlite.Data.Migrations
 {
+    using System;
     using Microsoft.EntityFrameworkCore.Infrastructure;
     using Microsoft.EntityFrameworkCore.Metadata;
     using Microsoft.EntityFrameworkCore.Migrations;
@@ -19,6 +20,22 @@ namespace Migrations.Sqlite.Data.Migrations
         /// </summary>
         public AddComponentLocationIdAndFinishedProductLocationIdToTerminal()
         {
+        }
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<Guid>(name: "ComponentLocationId", table: "Terminal", type: "TEXT", nullable: true);
+
+            migrationBuilder.AddColumn<Guid>(name: "FinishedProductLocationId", table: "Terminal", type: "TEXT", nullable: true);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(name: "ComponentLocationId", table: "Terminal");
+
+            migrationBuilder.DropColumn(name: "FinishedProductLocationId", table: "Terminal");
         }
     }
 }

@@ -9,5 +9,17 @@ namespace Migrations.Sqlite.Data.Migrations
     [Migration("20250411164501_AddNumCopiesToTerminal")]
     public partial class AddNumCopiesToTerminal : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // Terminals already there print one copy.
+            migrationBuilder.AddColumn<int>(name: "NumCopies", table: "Terminal", type: "INTEGER", nullable: false, defaultValue: 1);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(name: "NumCopies", table: "Terminal");
+        }
     }
 }

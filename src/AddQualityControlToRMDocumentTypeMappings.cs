@@ -92,8 +92,8 @@ namespace Migrations.Sqlite.Data.Migrations
         protected override void Down(MigrationBuilder migrationBuilder)
         {
                         // DropColumn must use the same nameof targets as Up so that rolling back
-                        // removes exactly the columns added; on SQLite, EF Core performs this by
-                        // rebuilding the table rather than altering it in place.
+                        // removes exactly the columns added; on SQLite, with no model to rebuild the
+                        // table from, the column is dropped in place (SqliteDropColumnSqlGenerator).
                         migrationBuilder.DropColumn(
                 name: "QualityControl",
                 table: nameof(MaterialSupplierDocumentTypeMapping));

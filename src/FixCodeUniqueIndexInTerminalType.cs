@@ -9,6 +9,8 @@ using Shared.Data.DbContexts;
 
 namespace Migrations.Sqlite.Data.Migrations
 {
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20250623141200_FixCodeUniqueIndexInTerminalType")]
     public partial class FixCodeUniqueIndexInTerminalType : Migration
     {
         /// <summary>
@@ -17,6 +19,20 @@ namespace Migrations.Sqlite.Data.Migrations
         /// </summary>
         public FixCodeUniqueIndexInTerminalType()
         {
+        }
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropIndex(name: "IX_TerminalType_Code", table: "TerminalType");
+            migrationBuilder.CreateIndex(name: "IX_TerminalType_Code", table: "TerminalType", column: "Code", unique: true);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropIndex(name: "IX_TerminalType_Code", table: "TerminalType");
+            migrationBuilder.CreateIndex(name: "IX_TerminalType_Code", table: "TerminalType", column: "Code");
         }
     }
 }

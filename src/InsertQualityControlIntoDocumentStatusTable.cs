@@ -16,7 +16,13 @@ namespace Migrations.Sqlite.Data.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            
+            migrationBuilder.InsertData(table: "DocumentStatus", column: "Name", columnType: "TEXT", value: "QualityControl");
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DeleteData(table: "DocumentStatus", keyColumn: "Name", keyColumnType: "TEXT", keyValue: "QualityControl");
         }
     }
 }

@@ -16,5 +16,17 @@ namespace Migrations.Sqlite.Data.Migrations
         /// constructor to be found and run during upgrade.
         /// </summary>
         public InsertSupplierReturnIntoDocumentTypeTable() { }
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.InsertData(table: "DocumentType", column: "Name", columnType: "TEXT", value: "SupplierReturn");
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DeleteData(table: "DocumentType", keyColumn: "Name", keyColumnType: "TEXT", keyValue: "SupplierReturn");
+        }
     }
 }

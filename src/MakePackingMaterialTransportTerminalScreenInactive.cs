@@ -13,5 +13,16 @@ namespace Migrations.Sqlite.Data.Migrations
     [Migration("20250527091322_MakePackingMaterialTransportTerminalScreenInactive")]
     public partial class MakePackingMaterialTransportTerminalScreenInactive : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.UpdateData("TerminalScreen", ["Name"], ["TEXT"], ["PackingMaterialTransport"], ["IsActive"], ["INTEGER"], [false]);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.UpdateData("TerminalScreen", ["Name"], ["TEXT"], ["PackingMaterialTransport"], ["IsActive"], ["INTEGER"], [true]);
+        }
     }
 }
